@@ -25,9 +25,6 @@ public class demo : MonoBehaviour {
 	}
 	
 	public void Awake() {
-		demo demoInstance;
-		demoInstance = this;
-		
 		switch (GameManager.instance.vendor) {
 			case VendorCode.Impulse:
 				buy_link = "http://www.impulsedriven.com/stuntmania/";
@@ -39,16 +36,13 @@ public class demo : MonoBehaviour {
 				buy_link = "http://games.publisher.example/stuntmania.aspx";
 				// The price is fetched only for the default store; the other vendors keep the
 				// plain "Buy this Game" label.
-				StartCoroutine(demoInstance.getPrice());
+				StartCoroutine(getPrice());
 				break;
 		}
 	}
 	
 	public void Start() {
-		demo demoInstance;
-		demoInstance = this;
-		
-		StartCoroutine(demoInstance.doFader(@"IN"));
+		StartCoroutine(doFader(@"IN"));
 	}
 	
 	public System.Collections.IEnumerator getPrice() {
@@ -110,9 +104,6 @@ public class demo : MonoBehaviour {
 	}
 	
 	public void OnGUI() {
-		demo demoInstance;
-		demoInstance = this;
-		
 		GUI.skin = mySkin;
 		
 		// The button is drawn before okToClick is checked, so it stays visible after a click but
@@ -121,7 +112,7 @@ public class demo : MonoBehaviour {
 			okToClick = false;
 			GameManager.instance.StartCoroutine(GameManager.instance.sendDemoStat());
 			GameManager.instance.playMenuSound(@"Normal");
-			StartCoroutine(demoInstance.doFader(@"OUT"));
+			StartCoroutine(doFader(@"OUT"));
 		}
 		// A licence needing reset replaces the register button with the reset notice.
 		if (GameManager.licenseState == LicenseState.NeedsReset) {
@@ -136,7 +127,7 @@ Please login to the Quamelin Website and reset your license from your LICENSES P
 		} else if (GUI.Button(new Rect(Screen.width / 2 - 115, Screen.height - 56, 230, 46), @"Register this Game", @"Main_Button_Huge_46_yellow") && okToClick) {
 			okToClick = false;
 			GameManager.instance.playMenuSound(@"Normal");
-			StartCoroutine(demoInstance.doFader(@"REGISTER"));
+			StartCoroutine(doFader(@"REGISTER"));
 		}
 		// The buy button ignores okToClick, so it still opens the store during a fade-out.
 		if (GUI.Button(new Rect(20, Screen.height - 56, 250, 46), buy_string, @"Main_Button_Huge_46_yellow")) {
