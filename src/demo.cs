@@ -139,11 +139,9 @@ Please login to the Quamelin Website and reset your license from your LICENSES P
 			float alpha;
 			Color temp;
 			alpha = fader;
-			Color color;
 			temp = GUI.color;
-			float a;
-			temp.a = a = alpha;
-			GUI.color = color = temp;
+			temp.a = alpha;
+			GUI.color = temp;
 			GUI.Box(new Rect(0, 0, Screen.width, Screen.height), string.Empty, @"black");
 		}
 	}
